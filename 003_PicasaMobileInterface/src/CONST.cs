@@ -9,7 +9,7 @@ namespace PicasaMobileInterface
         /// Written by each sign-in; empty until one succeeds and again after a failed one.
         /// </summary>
         static public string AUTH_BToken = string.Empty;
-        public const string AUTH_URL = "https://www.google.com";
+        static public string AUTH_URL = "https://www.google.com";
         public const string AUTH_REQ = "/accounts/CLientLogin";
         public const string AUTH_SERVICE = "lh2";
         public const string AUTH_BSERVICE = "blogger";

@@ -1,0 +1,7 @@
+namespace OnlineVideos.Entities
+{
+    public class ShowLinks
+    {
+        public int ShowID { get; set; }
+    }
+}
