@@ -7,6 +7,8 @@ using Android.OS;
 using Common.Library;
 using System.ComponentModel;
 using OnlineVideos.Library;
+using OnlineVideos.Data;
+using OnlineVideos.Entities;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.Graphics;
@@ -22,12 +24,35 @@ using System.Timers;
 namespace WorldDance
 {
     [Activity(Label = "World Dance", Icon = "@drawable/Icon", Theme = "@style/CustomTheme")]
-    public class MainActivity : TabActivity
+    public class MainActivity : TabActivity, TabHost.ITabContentFactory
     {
         private Timer timer = new Timer();
         int tabid;
         string SelectedMenuItem = string.Empty;
         IMenu ItemMenus;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            SetContentView(Resource.Layout.maintablayoutph);
+            // A category that the blog download reused leaves a row without a name behind.
+            foreach (var category in Constants.connection.Table<ShowCategories>().Where(c => c.CategoryName != null).ToListAsync().Result)
+            {
+                TabHost.AddTab(TabHost.NewTabSpec(category.CategoryID.ToString()).SetIndicator(category.CategoryName).SetContent(this));
+            }
+            TabHost.TabChanged += LayoutTabHost_TabChanged;
+        }
+
+        /// <summary>
+        /// Lists the titles of the shows of the category whose id is the tab's tag.
+        /// </summary>
+        public View CreateTabContent(string tag)
+        {
+            var shows = Constants.connection.QueryAsync<ShowList>("select ShowList.* from ShowList join CategoriesByShowID on CategoriesByShowID.ShowID = ShowList.ShowID where CategoriesByShowID.CatageoryID = ?", int.Parse(tag)).Result;
+            var list = new ListView(this);
+            list.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, shows.ConvertAll(s => s.Title));
+            return list;
+        }
 
         /// <summary>
         /// Converts a pixel count to density-independent units with integer truncation. For
@@ -83,12 +108,11 @@ namespace WorldDance
 
                 MenuInflater inflater = this.MenuInflater;
 
-                // GetItem(0) is called before the menu is inflated, so it relies on the menu
-                // already holding an item. Any exception is swallowed and the base result is still
-                // returned.
-                menu.GetItem(0).SetIcon(Resource.Drawable.Desource_search_noback);
-
+                // The menu is inflated first, so that GetItem(0) finds the search item. Any
+                // exception is swallowed and the base result is still returned.
                 inflater.Inflate(Resource.Menu.menu, menu);
+
+                menu.GetItem(0).SetIcon(Resource.Drawable.Desource_search_noback);
                
                 changeTextColor(0);
             }

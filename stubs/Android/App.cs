@@ -102,6 +102,11 @@ namespace Android.App
         static readonly Queue<Action> pending = new Queue<Action>();
         static readonly List<Activity> activities = new List<Activity>();
 
+        /// <summary>
+        /// Raised with "start NAME" and "finish NAME" as activities come and go.
+        /// </summary>
+        public static event Action<string> Changed;
+
         public static Activity Current
         {
             get { lock (sync) { return activities.LastOrDefault(); } }
@@ -160,6 +165,7 @@ namespace Android.App
                 {
                     activities.Add(activity);
                 }
+                Tell("start " + activity.GetType().Name);
                 activity.OnCreate(null);
                 activity.OnStart();
                 activity.OptionsMenu = new Menu();
@@ -172,9 +178,18 @@ namespace Android.App
             });
         }
 
+        static void Tell(string change)
+        {
+            if (Changed != null)
+            {
+                Changed(change);
+            }
+        }
+
         internal static void Finish(Activity activity)
         {
             activity.IsFinishing = true;
+            Tell("finish " + activity.GetType().Name);
             lock (sync)
             {
                 activities.Remove(activity);
