@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using OnlineVideos.Data;
-using OnlineVideos.Library;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,13 +36,24 @@ namespace Tests
         }
 
         /// <summary>
-        /// A fresh copy of the app's reference database, and no history.
+        /// An empty personal folder, as on a new install.
+        /// </summary>
+        public static void ClearPersonalFolder()
+        {
+            Constants.connection.CloseAsync().Wait();
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Constants.DatabasePath)))
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// A copy of the app's reference database in an otherwise empty personal folder.
         /// </summary>
         public static void InstallDatabase()
         {
-            Constants.connection.CloseAsync().Wait();
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "OnlineMoviesDb.sqlite"), Constants.DatabasePath, true);
-            File.Delete(SaveHistory.path);
+            ClearPersonalFolder();
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "OnlineMoviesDb.sqlite"), Constants.DatabasePath);
         }
     }
 }
