@@ -9,6 +9,9 @@ namespace PicasaMobileInterface
         /// Written by each sign-in; empty until one succeeds and again after a failed one.
         /// </summary>
         static public string AUTH_BToken = string.Empty;
+        /// <summary>
+        /// Where sign-in goes; a run may point it at another sign-in server.
+        /// </summary>
         static public string AUTH_URL = "https://www.google.com";
         public const string AUTH_REQ = "/accounts/CLientLogin";
         public const string AUTH_SERVICE = "lh2";

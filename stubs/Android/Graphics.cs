@@ -43,13 +43,6 @@ namespace Android.Graphics
 
     public class Typeface
     {
-        Typeface(string path)
-        {
-            Path = path;
-        }
-
-        public string Path { get; private set; }
-
         public static Typeface CreateFromAsset(AssetManager mgr, string path)
         {
             string file = System.IO.Path.Combine(AssetManager.Folder, path);
@@ -57,25 +50,20 @@ namespace Android.Graphics
             {
                 throw new Java.Lang.RuntimeException("Font asset not found " + path);
             }
-            return new Typeface(file);
+            return new Typeface();
         }
     }
 
     public class Bitmap
     {
-        internal Bitmap(string path)
-        {
-            Path = path;
-        }
-
-        public string Path { get; private set; }
     }
 
     public static class BitmapFactory
     {
         public static Bitmap DecodeResource(Resources res, int id)
         {
-            return new Bitmap(Resources.File("drawable", "Drawable", id));
+            Resources.File("drawable", "Drawable", id);
+            return new Bitmap();
         }
     }
 }
