@@ -66,13 +66,11 @@ namespace Android.Views
 
     public class MenuInflater
     {
-        static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
-
         public void Inflate(int menuRes, IMenu menu)
         {
             foreach (XElement item in XDocument.Load(Resources.File("menu", "Menu", menuRes)).Root.Elements("item"))
             {
-                menu.Add(0, Resources.Id((string)item.Attribute(android + "id")), 0, (string)item.Attribute(android + "title"));
+                menu.Add(0, Resources.Id((string)item.Attribute(LayoutInflater.Android + "id")), 0, (string)item.Attribute(LayoutInflater.Android + "title"));
             }
         }
     }
@@ -131,7 +129,7 @@ namespace Android.Views
 
     static class LayoutInflater
     {
-        static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+        internal static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
 
         internal static View Inflate(Context context, int layoutResID)
         {
@@ -142,7 +140,7 @@ namespace Android.Views
         {
             Type type = typeof(View).Assembly.GetType("Android.Widget." + element.Name.LocalName) ?? typeof(ViewGroup);
             var view = (View)Activator.CreateInstance(type, context);
-            var id = (string)element.Attribute(android + "id");
+            var id = (string)element.Attribute(Android + "id");
             if (id != null)
             {
                 view.Id = Resources.Id(id);
