@@ -104,6 +104,7 @@ namespace Tests
         {
             MainActivity main = LaunchWithShows();
             Assert.True(main.OnOptionsItemSelected(main.OptionsMenu.GetItem(0)));
+            Assert.Equal(2, main.TabHost.TabWidget.ChildCount);
             Host.Run();
             var search = Assert.IsType<ShowSearch>(Host.Current);
             var text = search.FindViewById<EditText>(WorldDance.Resource.Id.searchtext);

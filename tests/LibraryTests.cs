@@ -37,22 +37,26 @@ namespace Tests
         }
 
         [Fact]
-        public void LibraryFeedReadsItemsAndKeepsThoseBeforeABadDate()
+        public void LibraryFeedReadsItemsAndKeepsOneWithAnUnreadableDate()
         {
             var items = OnlineVideos.Library.SyndicationFeed.Load(Feed(
                 "<item><title>A</title><pubDate>Mon, 07 Dec 2026 10:00:00 GMT</pubDate><dc:creator>Ann</dc:creator><category>Latin</category><description>d</description></item>" +
-                "<item><title>B</title><pubDate>not a date</pubDate></item><item><title>C</title></item>")).Result;
-            var item = Assert.Single(items);
+                "<item><title>B</title><pubDate>Mon, 07 Dec 2026 10:00:00 PST</pubDate></item><item><title>C</title></item>")).Result;
+            Assert.Equal(new[] { "A", "B", "C" }, items.Select(i => i.Title));
+            Assert.Equal(DateTime.MinValue, items[1].PublishDate);
+            var item = items[0];
             Assert.Equal(new DateTime(2026, 12, 7), item.PublishDate.ToUniversalTime().Date);
             Assert.Equal(("A", "Ann", "Latin", "d"), (item.Title, item.Creator, item.Category, item.Content));
         }
 
         [Fact]
-        public void BlogFeedReadsCategoriesAndGivesNothingForMalformedXml()
+        public void BlogFeedReadsCategoriesKeepsAnUnreadableDateAndGivesNothingForMalformedXml()
         {
             var items = PicasaMobileInterface.SyndicationFeed.Load(Feed(
-                "<item><title>A</title><category>Latin</category><category>hide</category><content:encoded>c</content:encoded></item>")).Result;
-            Assert.Equal(new[] { "Latin", "hide" }, Assert.Single(items).Category);
+                "<item><title>A</title><category>Latin</category><category>hide</category><content:encoded>c</content:encoded></item>" +
+                "<item><title>B</title><pubDate>Mon, 07 Dec 2026 10:00:00 PST</pubDate></item>")).Result;
+            Assert.Equal(new[] { "A", "B" }, items.Select(i => i.Title));
+            Assert.Equal(new[] { "Latin", "hide" }, items[0].Category);
             Assert.Equal("c", items[0].Content);
             Assert.Empty(PicasaMobileInterface.SyndicationFeed.Load(new MemoryStream(Encoding.UTF8.GetBytes("<rss><channel><item>"))).Result);
         }
@@ -102,8 +106,8 @@ namespace Tests
             var shows = db.Table<ShowList>().ToListAsync().Result;
             Assert.Equal(new[] { 1, 2, 3 }, shows.Select(s => s.ShowID));
             Assert.Equal(new[] { "1.jpg", "2.jpg", "3.jpg" }, shows.Select(s => s.TileImage));
-            // The second Latin show reuses the stored category.
-            var categories = db.Table<ShowCategories>().ToListAsync().Result.Where(c => c.CategoryName != null);
+            // The second Latin show reuses the stored category and stores no row of its own.
+            var categories = db.Table<ShowCategories>().ToListAsync().Result;
             Assert.Equal(new[] { "1 Latin", "2 Ballroom" }, categories.Select(c => c.CategoryID + " " + c.CategoryName));
             var links = db.Table<CategoriesByShowID>().ToListAsync().Result;
             Assert.Equal(new[] { "1:1", "2:1", "3:2" }, links.Select(l => l.ShowID + ":" + l.CatageoryID));

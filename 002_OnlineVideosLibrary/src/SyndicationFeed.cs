@@ -2,6 +2,7 @@ namespace OnlineVideos.Library
 {    
     using System;
     using System.Collections.ObjectModel;
+    using System.Globalization;
     using System.IO;
     using System.Threading.Tasks;
     using System.Xml;
@@ -41,11 +42,12 @@ namespace OnlineVideos.Library
                     {
                         _post.Link = _rssItems[i].SelectSingleNode("link").InnerText;
                     }
-                    if (_rssItems[i].SelectSingleNode("pubDate") != null)
+                    DateTime _published;
+                    // RSS dates are written in English; one that can't be read leaves the date unset
+                    // and the item is still added.
+                    if (_rssItems[i].SelectSingleNode("pubDate") != null && DateTime.TryParse(_rssItems[i].SelectSingleNode("pubDate").InnerText, CultureInfo.InvariantCulture, DateTimeStyles.None, out _published))
                     {
-                        // An unparseable date throws and lands in the catch, so every item after
-                        // this one is dropped while earlier items are kept.
-                        _post.PublishDate = Convert.ToDateTime(_rssItems[i].SelectSingleNode("pubDate").InnerText);
+                        _post.PublishDate = _published;
                     }
                     if (_rssItems[i].SelectSingleNode("dc:creator", _namespaceManager) != null)
                     {

@@ -66,7 +66,19 @@ namespace PicasaMobileInterface
             //Get The STream Values
             Stream postStream = new MemoryStream(Encoding.UTF8.GetBytes(bodydata));
             //End Stream
-            Stream requestStream = request.EndGetRequestStream(asynchronousResult);
+            Stream requestStream;
+            try
+            {
+                requestStream = request.EndGetRequestStream(asynchronousResult);
+            }
+            catch (WebException)
+            {
+                // A request that fails before it is sent ends as a failed response does: an empty
+                // token, and the constructor released.
+                ParseAuthToken(string.Empty);
+                auto.Set();
+                return;
+            }
 
 
 
@@ -101,6 +113,8 @@ namespace PicasaMobileInterface
                 Stream stream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(stream);
                 string message = reader.ReadToEnd();
+                reader.Dispose();
+                response.Dispose();
 
                 ParseAuthToken(message);
             }

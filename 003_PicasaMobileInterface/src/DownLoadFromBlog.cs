@@ -41,6 +41,7 @@ namespace PicasaMobileInterface
                
                 var data = Task.Run(async () =>
                     await SyndicationFeed.Load(str)).Result;
+                response.Dispose();
 
                 if(data==null)
                 {
@@ -312,12 +313,13 @@ namespace PicasaMobileInterface
                                 // right id.
                                 IQueryable<ShowCategories> lst =  Constants.connection.Table<ShowCategories>().ToListAsync().Result.AsQueryable();
                                 // When a category with the same name already exists, its id is
-                                // reused. The entry's category is then replaced by a blank object.
+                                // reused. The entry's category is then dropped, so SaveToDatabase
+                                // stores no second row for it.
                                 if (lst.Where(i => i.CategoryName == di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CategoryName").GetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), null).ToString()).ToList().Count > 0)
                                 {
                                     ShowCategories sna = lst.Where(i => i.CategoryName == di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CategoryName").GetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), null).ToString()).FirstOrDefault();
                                     maxvalue = sna.CategoryID;
-                                    di.GetType().GetProperty(p.Name.ToString()).SetValue(di, new ShowCategories(), null);
+                                    di.GetType().GetProperty(p.Name.ToString()).SetValue(di, null, null);
 
                                 }
                                 else

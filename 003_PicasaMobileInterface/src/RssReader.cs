@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Xml;
 
@@ -24,9 +25,8 @@ namespace PicasaMobileInterface
             {
                 // Parse the Stream into an XmlDocument
                 XmlDocument rssDom = new XmlDocument();
-                // Any failure from here on (malformed XML, missing document element, bad date)
-                // lands in the outer catch and discards every item parsed so far, yielding an
-                // empty list rather than a partial one.
+                // A document that does not load (malformed XML, missing document element) lands
+                // in the outer catch, yielding an empty list.
                 rssDom.Load(stream);
 
                 // Set up a namespace reference (used for the "dc" and "content" elements, which
@@ -51,9 +51,11 @@ namespace PicasaMobileInterface
                     if (xnl[i].SelectSingleNode("link") != null)
                         item.Link = xnl[i].SelectSingleNode("link").InnerText;
 
-                    // Find this item's pubDate element.
-                    if (xnl[i].SelectSingleNode("pubDate") != null)
-                        item.PublishDate = Convert.ToDateTime(xnl[i].SelectSingleNode("pubDate").InnerText);
+                    // Find this item's pubDate element. RSS dates are written in English; one that
+                    // can't be read leaves the date unset and the item is still added.
+                    DateTime published;
+                    if (xnl[i].SelectSingleNode("pubDate") != null && DateTime.TryParse(xnl[i].SelectSingleNode("pubDate").InnerText, CultureInfo.InvariantCulture, DateTimeStyles.None, out published))
+                        item.PublishDate = published;
 
                     // Find this item's "dc:creator" element (which is in a different XML namespace).
                     if (xnl[i].SelectSingleNode("dc:creator", nsmgr) != null)
@@ -109,7 +111,7 @@ namespace PicasaMobileInterface
         public string Title { get; set; }
         public string Link { get; set; }
         /// <summary>
-        /// Stays DateTime.MinValue when the item has no pubDate.
+        /// Stays DateTime.MinValue when the item has no pubDate or one that can't be read.
         /// </summary>
         public DateTime PublishDate { get; set; }
         public string Creator { get; set; }

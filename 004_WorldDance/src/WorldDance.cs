@@ -35,8 +35,7 @@ namespace WorldDance
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.maintablayoutph);
-            // A category that the blog download reused leaves a row without a name behind.
-            foreach (var category in Constants.connection.Table<ShowCategories>().Where(c => c.CategoryName != null).ToListAsync().Result)
+            foreach (var category in Constants.connection.Table<ShowCategories>().ToListAsync().Result)
             {
                 TabHost.AddTab(TabHost.NewTabSpec(category.CategoryID.ToString()).SetIndicator(category.CategoryName).SetContent(this));
             }
@@ -76,8 +75,9 @@ namespace WorldDance
             try
             {
                 var metrics = Resources.DisplayMetrics;
-                // Screens narrower than 600 dp are treated as phones and get the phone tab layout.
-                if (ConvertPixelsToDp(metrics.WidthPixels) < 600)
+                // Screens narrower than 600 dp are treated as phones and get the phone tab layout,
+                // unless the tabs are already set up in it.
+                if (ConvertPixelsToDp(metrics.WidthPixels) < 600 && TabHost.TabWidget.ChildCount == 0)
                 {
                     SetContentView(Resource.Layout.maintablayoutph);
                 }
@@ -302,8 +302,8 @@ namespace WorldDance
             Constants.Timernew.Start();
         }
         /// <summary>
-        /// Runs on a timer thread. Nothing happens until MovieCount is above zero; the timer then
-        /// keeps ticking every 30 seconds.
+        /// Runs on a timer thread, 30 seconds after the download: it posts a notification when
+        /// MovieCount is above zero, and stops the timer either way.
         /// </summary>
         private void CheckMovieUpdate(object sender, ElapsedEventArgs e)
         {
@@ -339,6 +339,11 @@ namespace WorldDance
                 // The count is reset and the timer stopped only after a notification has been
                 // posted, so one batch of new shows gives a single notification.
                 Constants.MovieCount = 0;
+                Constants.Timernew.Stop();
+            }
+            else
+            {
+                // The download is over before this timer starts, so a count of zero stays zero.
                 Constants.Timernew.Stop();
             }
         }
