@@ -205,7 +205,6 @@ namespace Android.App
     public class NotificationManager
     {
         internal static readonly NotificationManager Instance = new NotificationManager();
-        static readonly Dictionary<int, Notification> shown = new Dictionary<int, Notification>();
 
         /// <summary>
         /// Raised for each notification as it is posted, on the thread that posts it.
@@ -219,11 +218,7 @@ namespace Android.App
 
         public void Notify(int id, Notification notification)
         {
-            lock (shown)
-            {
-                shown[id] = notification;
-                Last = notification;
-            }
+            Last = notification;
             if (Posted != null)
             {
                 Posted(notification);
