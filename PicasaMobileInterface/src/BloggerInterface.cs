@@ -54,7 +54,7 @@ namespace PicasaMobileInterface
 
         private void GetRequestStreamCallbackItem(IAsyncResult asynchronousResult)
         {
-            // PUT REQUEST FOR AUTHENTICATION
+            // POST REQUEST FOR AUTHENTICATION
 
             string bodydata = "accountType=GOOGLE";
             bodydata += "&Email=" + Uri.EscapeDataString(_userName ?? string.Empty);
@@ -147,7 +147,7 @@ namespace PicasaMobileInterface
                 // throws and auth stays empty.
                 auth = (new Regex("Auth=(?<auth>\\S+)")).Match(response).Result("${auth}");
             }
-            catch (Exception soapEx)
+            catch (Exception)
             {
 
             }

@@ -102,7 +102,7 @@ namespace PicasaMobileInterface
                             dinfo.extra.Id = extraid;
                             // DTDs are prohibited, so a description carrying a DOCTYPE throws and
                             // the load stops there.
-                            XDocument xmldoc = XDocument.Load(XmlReader.Create(new StringReader(text[1].ToString()), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit }));
+                            XDocument xmldoc = XDocument.Load(XmlReader.Create(new StringReader(text[1]), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit }));
 
                             // Rows are grouped by table name below, so each entity type is read
                             // once per entry however many ShareTables rows name it.
@@ -114,23 +114,22 @@ namespace PicasaMobileInterface
                                 dinfo.showlinks = new List<ShowLinks>();
                             }
                             var sharedata = list.GroupBy(i => i.TableName);
-                            foreach (var TableName in sharedata)
+                            foreach (var tableGroup in sharedata)
                             {
                                 XElement dbelement = null;
                                 // The table name must equal an entity class name in
                                 // OnlineVideos.Entities. Otherwise the type is null and the load
                                 // stops in the outer catch.
-                                Type dbstype = Assembly.Load(new AssemblyName("OnlineVideos.Entities")).GetType("OnlineVideos.Entities." + TableName.Key.ToString());
+                                Type dbstype = Assembly.Load(new AssemblyName("OnlineVideos.Entities")).GetType("OnlineVideos.Entities." + tableGroup.Key);
                                 var obj = Activator.CreateInstance(dbstype);
-                                Convert.ChangeType(obj, dbstype);
                                 Type gtype = typeof(InsertData<>);
                                 Type[] bt = new Type[] { dbstype };
                                 var instance = Activator.CreateInstance(gtype.MakeGenericType(bt));
-                                if (TableName.Key.ToString() == "PlayListTable")
+                                if (tableGroup.Key == "PlayListTable")
                                 {
                                     // Playlist rows can repeat, so every matching element is
                                     // collected rather than just the first.
-                                    List<XElement> itemelements = xmldoc.Descendants("NewDataSet").Elements().Where(i => i.Name == TableName.Key.ToString()).ToList();
+                                    List<XElement> itemelements = xmldoc.Descendants("NewDataSet").Elements().Where(i => i.Name == tableGroup.Key).ToList();
                                     InsertData<PlayListTable> pi = new InsertData<PlayListTable>();
                                     foreach (var items in itemelements)
                                     {
@@ -138,9 +137,9 @@ namespace PicasaMobileInterface
                                     }
                                     continue;
                                 }
-                                else if (TableName.Key.ToString() == "ShowLinks")
+                                else if (tableGroup.Key == "ShowLinks")
                                 {
-                                    List<XElement> itemelements = xmldoc.Descendants("NewDataSet").Elements().Where(i => i.Name == TableName.Key.ToString()).ToList();
+                                    List<XElement> itemelements = xmldoc.Descendants("NewDataSet").Elements().Where(i => i.Name == tableGroup.Key).ToList();
                                     InsertData<ShowLinks> pi = new InsertData<ShowLinks>();
                                     foreach (var items in itemelements)
                                     {
@@ -152,7 +151,7 @@ namespace PicasaMobileInterface
                                 {
                                     // Other tables hold a single record per entry, so only the
                                     // first matching element is used.
-                                    dbelement = xmldoc.Descendants("NewDataSet").Elements().Where(i => i.Name == TableName.Key.ToString()).FirstOrDefault();
+                                    dbelement = xmldoc.Descendants("NewDataSet").Elements().Where(i => i.Name == tableGroup.Key).FirstOrDefault();
                                 }
                                 if (dbelement != null)
                                 {
@@ -171,12 +170,12 @@ namespace PicasaMobileInterface
                                     }
                                     var method = typeInfo.GetDeclaredMethod("XMLToEntity");
                                     obj = method.Invoke(instance, new Object[] { dbelement.ToString() });
-                                    var proprty = dinfo.GetType().GetRuntimeProperty(prop);
-                                    proprty.SetValue(dinfo, obj, null);
+                                    var property = dinfo.GetType().GetRuntimeProperty(prop);
+                                    property.SetValue(dinfo, obj, null);
                                 }
                             }
                             dinfo.downLoad = new OnlineVideos.Entities.DownloadPivot();
-                            dinfo.extra.TileDesc = text[0].ToString();
+                            dinfo.extra.TileDesc = text[0];
                             // This needs a ShowList element in the entry's XML. Without it, show
                             // is null and the load ends in the outer catch.
                             dinfo.extra.Title = dinfo.show.Title;
@@ -213,7 +212,7 @@ namespace PicasaMobileInterface
                 foreach (PropertyInfo p in di.GetType().GetProperties())
                 {
                     
-                    Type dstype = Assembly.Load(new AssemblyName("OnlineVideos.Entities")).GetType("OnlineVideos.Entities." + p.PropertyType.Name.ToString());
+                    Type dstype = Assembly.Load(new AssemblyName("OnlineVideos.Entities")).GetType("OnlineVideos.Entities." + p.PropertyType.Name);
                    
                     if (p.Name == "Play")
                     {
@@ -247,15 +246,14 @@ namespace PicasaMobileInterface
                     // properties are skipped below.
                     if (dstype != null && (dstype.Name != "DownloadPivot"))
                     {
-                        var id = Activator.CreateInstance(dstype);
-                        if (di.GetType().GetProperty(p.Name.ToString()).GetValue(di, null) != null)
+                        if (di.GetType().GetProperty(p.Name).GetValue(di, null) != null)
                         {
                             Type gtype = typeof(InsertData<>);
                             Type[] bt = new Type[] { dstype };
                             var instance = Activator.CreateInstance(gtype.MakeGenericType(bt));
                             // The entity is handed to InsertData through its ParameterList
                             // property, and Insert writes it out.
-                            instance.GetType().GetProperty("ParameterList").SetValue(instance, di.GetType().GetProperty(p.Name.ToString()).GetValue(di, null), null);
+                            instance.GetType().GetProperty("ParameterList").SetValue(instance, di.GetType().GetProperty(p.Name).GetValue(di, null), null);
                             instance.GetType().GetMethod("Insert").Invoke(instance, null);
                         }
                     }
@@ -274,20 +272,19 @@ namespace PicasaMobileInterface
             {
                 foreach (var imageurl in Constants.SaveSelectedUrls)
                 {
-                    DownloadBlogInfo di = null;
                     // Selected URLs are matched by cover image, so two entries sharing one image
                     // resolve to the first of them.
-                    di = DbList.Where(i => i.extra.ImageUrl == imageurl).FirstOrDefault();
+                    DownloadBlogInfo di = DbList.Where(i => i.extra.ImageUrl == imageurl).FirstOrDefault();
                     int maxvalue = 0;
 
                     WebClient wb = new WebClient();
                     foreach (PropertyInfo p in di.GetType().GetProperties())
                     {
-                        var v = Assembly.Load(new AssemblyName("OnlineVideos.Entities"));
+                        var entities = Assembly.Load(new AssemblyName("OnlineVideos.Entities"));
                           
                         // Playlist and link rows are lists, not single entities, so they only take
                         // the show's id here and are inserted separately.
-                        if (p.Name.ToString() == "Play")
+                        if (p.Name == "Play")
                         {
                             foreach (OnlineVideos.Entities.PlayListTable pt in di.Play)
                             {
@@ -295,7 +292,7 @@ namespace PicasaMobileInterface
                             }
                             continue;
                         }
-                        if (p.Name.ToString() == "showlinks")
+                        if (p.Name == "showlinks")
                         {
                             foreach (OnlineVideos.Entities.ShowLinks sl in di.showlinks)
                             {
@@ -303,9 +300,9 @@ namespace PicasaMobileInterface
                             }
                             continue;
                         }
-                        if (v.GetType("OnlineVideos.Entities." + p.PropertyType.Name.ToString()) != null && di.GetType().GetProperty(p.Name.ToString()).GetValue(di, null) != null)
+                        if (entities.GetType("OnlineVideos.Entities." + p.PropertyType.Name) != null && di.GetType().GetProperty(p.Name).GetValue(di, null) != null)
                         {
-                            if (p.PropertyType.Name.ToString() == "ShowCategories")
+                            if (p.PropertyType.Name == "ShowCategories")
                             {
                                 // The ShowCategories branch sets maxvalue, and the
                                 // CategoriesByShowID branch reads it. The category property has to
@@ -317,9 +314,9 @@ namespace PicasaMobileInterface
                                 // stores no second row for it.
                                 if (lst.Where(i => i.CategoryName == di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CategoryName").GetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), null).ToString()).ToList().Count > 0)
                                 {
-                                    ShowCategories sna = lst.Where(i => i.CategoryName == di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CategoryName").GetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), null).ToString()).FirstOrDefault();
-                                    maxvalue = sna.CategoryID;
-                                    di.GetType().GetProperty(p.Name.ToString()).SetValue(di, null, null);
+                                    ShowCategories existingCategory = lst.Where(i => i.CategoryName == di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CategoryName").GetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), null).ToString()).FirstOrDefault();
+                                    maxvalue = existingCategory.CategoryID;
+                                    di.GetType().GetProperty(p.Name).SetValue(di, null, null);
 
                                 }
                                 else
@@ -332,17 +329,14 @@ namespace PicasaMobileInterface
                                     maxvalue = Convert.ToInt32(di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CategoryID").GetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), null));
                                 }
                             }
-                            else if (p.PropertyType.Name.ToString() == "CategoriesByShowID")
+                            else if (p.PropertyType.Name == "CategoriesByShowID")
                             {
-                                if (p.PropertyType.Name.ToString() == "CategoriesByShowID")
-                                {
-                                    di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CatageoryID").SetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), maxvalue, null);
-                                    // Linked rows take the entry's ShowID, or 1 while no show has
-                                    // been stored yet.
-                                    di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("ShowID").SetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), Constants.connection.Table<ShowList>().FirstOrDefaultAsync().Result == null ? 1 : di.show.ShowID, null);
-                                }
+                                di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("CatageoryID").SetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), maxvalue, null);
+                                // Linked rows take the entry's ShowID, or 1 while no show has
+                                // been stored yet.
+                                di.GetType().GetProperty(p.Name).GetValue(di, null).GetType().GetProperty("ShowID").SetValue(di.GetType().GetProperty(p.Name).GetValue(di, null), Constants.connection.Table<ShowList>().FirstOrDefaultAsync().Result == null ? 1 : di.show.ShowID, null);
                             }
-                            else if (p.PropertyType.Name.ToString() == "ShowList")
+                            else if (p.PropertyType.Name == "ShowList")
                             {
                                 // A new show gets one more than the largest stored ShowID, or 1
                                 // when there are none. For example, a largest id of 6 gives 7, and
@@ -354,7 +348,7 @@ namespace PicasaMobileInterface
                             }
                             else
                             {
-                                if (p.PropertyType.Name.ToString() != "DownloadPivot")
+                                if (p.PropertyType.Name != "DownloadPivot")
                                 {
                                     // DownloadPivot is left alone. Every other entity type
                                     // reaching this point is expected to have a ShowID property.
