@@ -26,8 +26,7 @@ namespace OnlineVideos.Library
                     } 
                     else
                     {
-                        XDocument xdoc = new XDocument();
-                        xdoc = XDocument.Load(path);
+                        XDocument xdoc = XDocument.Load(path);
                         // New entries carry no text value, so the first toggle in updatexml turns
                         // the empty value into "0", not "1".
                         xdoc.Root.Add(new XElement("History",
@@ -38,8 +37,7 @@ namespace OnlineVideos.Library
                 }
                 else
                 {
-                    XDocument xdoc = new XDocument();
-                    xdoc = new XDocument(new XDeclaration("1.0", "utf-8", "yes"),
+                    XDocument xdoc = new XDocument(new XDeclaration("1.0", "utf-8", "yes"),
                       new XElement("Historys",
                         new XElement("History",
                           new XAttribute("id", ID)
@@ -61,8 +59,7 @@ namespace OnlineVideos.Library
         {
             try
             {
-                XDocument xdoc = new XDocument();
-                xdoc = XDocument.Load(path);
+                XDocument xdoc = XDocument.Load(path);
 
                 // An element without an id attribute throws here, which the catch swallows,
                 // leaving the file unchanged.
@@ -90,7 +87,6 @@ namespace OnlineVideos.Library
 
             try
             {
-                XDocument xdoc = new XDocument();
                 if (System.IO.File.Exists(path))
                 {
                     XDocument movie = XDocument.Load(path);
