@@ -65,8 +65,6 @@ namespace WorldDance
         private void LayoutTabHost_TabChanged(object sender, TabHost.TabChangeEventArgs e)
         {
             int index = TabHost.CurrentTab;
-            var metrics = Resources.DisplayMetrics;
-            ConvertPixelsToDp(metrics.WidthPixels);
             changeTextColor(index);
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -140,8 +138,8 @@ namespace WorldDance
                 {
                     
                     string fontPath = GetString(Resource.String.Food);
-                    string fontPathmedium = GetString(Resource.String.Nunitomedium);
-                    string fontPathBold = GetString(Resource.String.Nunitobold);
+                    string textColor = GetString(Resource.String.Nunitomedium);
+                    string selectedTextColor = GetString(Resource.String.Nunitobold);
                     var tabcolor = GetString(Resource.String.TabColor);
                     var selectedTab = GetString(Resource.String.SelectedTab);
 
@@ -154,7 +152,7 @@ namespace WorldDance
 
                       
                         tv.SetTypeface(tf, TypefaceStyle.Normal);
-                        tv.SetTextColor(Color.ParseColor(fontPathmedium));
+                        tv.SetTextColor(Color.ParseColor(textColor));
        
                     }
                     else
@@ -165,7 +163,7 @@ namespace WorldDance
                         tv.TextSize = 20;
                     
                         tv.SetTypeface(tf, TypefaceStyle.Normal);
-                        tv.SetTextColor(Color.ParseColor(fontPathBold));
+                        tv.SetTextColor(Color.ParseColor(selectedTextColor));
                     }
                     // This inner loop repaints every background on each pass of the outer loop.
                     // The end result is the same; the work is just repeated ChildCount times.
@@ -317,7 +315,6 @@ namespace WorldDance
 
                 NotificationManager notificationManager = (NotificationManager)GetSystemService(Android.Content.Context.NotificationService);
                 
-                Bitmap Icon = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Icon_new);
                 var bigTextStyle = new Notification.BigTextStyle();
                 var pendingIntent =PendingIntent.GetActivity(this.ApplicationContext,0, intent,PendingIntentFlags.UpdateCurrent);
 

@@ -1,5 +1,5 @@
 // Stand-in for Android.Graphics, Android.Media and Android.Net members the app calls: colours are
-// parsed as Android parses them, and fonts and bitmaps must exist among the app's files.
+// parsed as Android parses them, and fonts must exist among the app's files.
 using System;
 using System.Globalization;
 using System.IO;
@@ -51,19 +51,6 @@ namespace Android.Graphics
                 throw new Java.Lang.RuntimeException("Font asset not found " + path);
             }
             return new Typeface();
-        }
-    }
-
-    public class Bitmap
-    {
-    }
-
-    public static class BitmapFactory
-    {
-        public static Bitmap DecodeResource(Resources res, int id)
-        {
-            Resources.File("drawable", "Drawable", id);
-            return new Bitmap();
         }
     }
 }
